@@ -1,0 +1,12 @@
+using DevExpress.Data.WcfLinq.Helpers;
+using DevExpress.DataProcessing;
+using DevExpress.DashboardCommon.DataProcessingCore;
+
+namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
+	/// <summary>
+	/// Reached from key-level code through IDataSourceKeyEventsProvider.DataSessionConsumer.
+	/// </summary>
+	public interface IDataSessionConsumer {
+		string GetDataSessionId();
+	}
+}

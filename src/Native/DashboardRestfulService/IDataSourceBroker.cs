@@ -1,0 +1,13 @@
+using System;
+using DevExpress.Utils;
+using DevExpress.DataAccess.Native.Sql;
+
+namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
+	public interface IDataSourceBroker : IDisposable {
+		/// <summary>
+		/// Returns a holder rather than the data source itself, and the broker itself is
+		/// disposable.
+		/// </summary>
+		IHolder<IDashboardDataSource> Acquire(IFillDataSourceEventsProvider fillEvents);
+	}
+}

@@ -1,0 +1,18 @@
+using System.Runtime.CompilerServices;
+using DevExpress.DataAccess.ConnectionParameters;
+using DevExpress.DataAccess.Excel;
+using DevExpress.DataAccess.Native.Excel;
+using DevExpress.DataAccess.Native.Sql;
+using DevExpress.DataAccess.Sql;
+using DevExpress.Data.WcfLinq.Helpers;
+using DevExpress.DataProcessing;
+
+namespace DevExpress.DashboardCommon.ViewModel {
+	/// <summary>
+	/// Measure is 0 and is therefore the default value.
+	/// </summary>
+	public enum KpiElementDataItemType {
+		Measure,
+		Delta
+	}
+}
