@@ -23,7 +23,6 @@ namespace DevExpress.DashboardCommon {
     using DevExpress.DataAccess.Native.DataFederation.Joiners;
     using DevExpress.DataAccess.Native.QueryDataSource;
     using DevExpress.DataProcessing;
-    using DevExpress.XtraPivotGrid.Data;
 
     public partial class DashboardFederationDataSource : FederationDataSourceBase, IDashboardDataSource, IDashboardComponent, ISupportInitialize, ISupportPrefix,
     IDashboardDataSourceInternal, ICloneable<DashboardFederationDataSource>, IAssignable<DashboardFederationDataSource>, IQueryDataSource<QueryNode>, IExternalSchemaConsumer, IFederationDataProvider, IFederationDataSchemaProvider {

@@ -5,24 +5,17 @@ using System.Globalization;
 using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Data.Filtering.Exceptions;
-using DevExpress.Data.IntervalPeriods;
 using DevExpress.Xpo;
 using DevExpress.Data;
 using DevExpress.Data.Filtering.Helpers;
 using DevExpress.DataAccess.ConnectionParameters;
 using DevExpress.DataAccess.DataFederation;
-using DevExpress.DataAccess.Native.Sql;
-using DevExpress.DataAccess.Native.Web;
 using DevExpress.DataAccess.Sql;
 using DevExpress.DataProcessing;
 using DevExpress.PivotGrid;
 using DevExpress.PivotGrid.Criteria;
 using DevExpress.PivotGrid.CriteriaVisitors;
-using DevExpress.PivotGrid.PivotTable;
 using DevExpress.PivotGrid.ServerMode;
-using DevExpress.PivotGrid.ServerMode.Views.Functions.BuildinFunctions;
-using DevExpress.Xpo.DB.Exceptions;
-using DevExpress.XtraEditors.Filtering;
 
 namespace DevExpress.DashboardCommon.Native {
     /// <summary>

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.DashboardCommon.DataProcessing;
-using DevExpress.DashboardCommon.Models;
 using DevExpress.DashboardCommon.Native.DashboardRestfulService;
 using DevExpress.DashboardCommon.ViewerData;
 using DevExpress.DashboardCommon.Viewer;
 using DevExpress.DataAccess.Sql;
-using DevExpress.Utils.Extensions;
-using DevExpress.Xpo.DB.Helpers;
 
 namespace DevExpress.DashboardCommon.Native {
 	public class FilterBehavior : NeutralFilterBehavior {

@@ -6,7 +6,6 @@ using System.Linq;
 using DevExpress.DashboardCommon.Printing;
 using DevExpress.DashboardCommon.Viewer;
 using DevExpress.DashboardCommon.ViewerData;
-using DevExpress.DataAccess.Native.Bound;
 using DevExpress.Utils.KeyboardHandler;
 
 namespace DevExpress.DashboardCommon.Native {

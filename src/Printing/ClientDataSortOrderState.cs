@@ -1,9 +1,5 @@
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
-using DevExpress.Printing.Core;
 using DevExpress.DashboardCommon.ViewModel;
-using DevExpress.Charts.Native;
-using DevExpress.DashboardCommon.Printing.Native;
 
 namespace DevExpress.DashboardCommon.Printing {
 	/// <summary>

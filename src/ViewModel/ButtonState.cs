@@ -2,10 +2,7 @@ namespace DevExpress.DashboardCommon.ViewModel {
 	using System.Runtime.CompilerServices;
 	using DevExpress.DataAccess.ConnectionParameters;
 	using DevExpress.DataAccess.Excel;
-	using DevExpress.DataAccess.Native.Excel;
-	using DevExpress.DataAccess.Native.Sql;
 	using DevExpress.DataAccess.Sql;
-	using DevExpress.Data.WcfLinq.Helpers;
 	using DevExpress.DataProcessing;
 
 	/// <summary>

@@ -1,6 +1,4 @@
 using DevExpress.PivotGrid.Criteria;
-using DevExpress.DashboardCommon.Sparklines;
-using DevExpress.DashboardCommon.Serialization;
 using DevExpress.DataProcessing;
 namespace DevExpress.DashboardCommon.ViewModel {
 	/// <summary>

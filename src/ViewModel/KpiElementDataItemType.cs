@@ -1,10 +1,7 @@
 using System.Runtime.CompilerServices;
 using DevExpress.DataAccess.ConnectionParameters;
 using DevExpress.DataAccess.Excel;
-using DevExpress.DataAccess.Native.Excel;
-using DevExpress.DataAccess.Native.Sql;
 using DevExpress.DataAccess.Sql;
-using DevExpress.Data.WcfLinq.Helpers;
 using DevExpress.DataProcessing;
 
 namespace DevExpress.DashboardCommon.ViewModel {

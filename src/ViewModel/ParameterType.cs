@@ -3,8 +3,6 @@ namespace DevExpress.DashboardCommon.ViewModel {
 	using System.Runtime.CompilerServices;
 	using DevExpress.DataAccess.ConnectionParameters;
 	using DevExpress.DataAccess.Excel;
-	using DevExpress.DataAccess.Native.Session;
-	using DevExpress.DataAccess.Native.Sql;
 	using DevExpress.DataAccess.Sql;
 
 	/// <summary>

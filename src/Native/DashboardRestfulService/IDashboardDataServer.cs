@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using DevExpress.Data;
-using DevExpress.DataAccess.Native.Localization;
 using DevExpress.Utils;
 
 namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DevExpress.Utils.CommonDialogs;
 
 namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
 	public interface IDashboardItemFactory {

@@ -3,17 +3,12 @@
 using System.Xml.Linq;
 using DevExpress.DashboardCommon.Printing;
 using DevExpress.DashboardCommon.ViewModel;
-using DevExpress.DataAccess.Native.UI;
-using DevExpress.DataAccess.Native.Service;
 using DevExpress.DataAccess.Native.Data;
 using DevExpress.DataAccess.Native;
 using DevExpress.XtraPrinting;
 using DevExpress.Utils;
-using DevExpress.DashboardCommon.DataProcessingCore;
-using DevExpress.Xpo.DB.Helpers;
 using DevExpress.DataAccess.Sql;
 using DevExpress.DataAccess.Excel;
-using DevExpress.Utils.CommonDialogs;
 using System.Runtime.ExceptionServices;
 
 namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {

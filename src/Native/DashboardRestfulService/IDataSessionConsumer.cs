@@ -1,6 +1,4 @@
-using DevExpress.Data.WcfLinq.Helpers;
 using DevExpress.DataProcessing;
-using DevExpress.DashboardCommon.DataProcessingCore;
 
 namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using DevExpress.Utils;
-using DevExpress.DataAccess.Native.Sql;
 
 namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
 	public interface IDataSourceBroker : IDisposable {

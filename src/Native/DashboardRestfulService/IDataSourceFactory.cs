@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using DevExpress.Data.WcfLinq.Helpers;
 using DevExpress.Data;
 using DevExpress.DataProcessing;
 

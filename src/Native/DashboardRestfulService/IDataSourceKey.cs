@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using DevExpress.Data;
-using DevExpress.Data.Serializing;
 using DevExpress.DataAccess.ConnectionParameters;
 using DevExpress.DataAccess.Excel;
-using DevExpress.DataAccess.Native.Excel;
-using DevExpress.DataAccess.Native.Sql;
 using DevExpress.DataAccess.Sql;
 using DevExpress.Xpo.DB;
 

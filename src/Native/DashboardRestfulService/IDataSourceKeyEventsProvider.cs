@@ -4,10 +4,7 @@ using DevExpress.DataAccess.EntityFramework;
 using DevExpress.DataAccess.Excel;
 using DevExpress.DataAccess.Sql;
 using DevExpress.DataAccess.Wizard.Services;
-using DevExpress.DataAccess.Native.Sql;
-using DevExpress.Data.WcfLinq.Helpers;
 using DevExpress.Utils;
-using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.Data.Utils;
 using DevExpress.DataProcessing;
 

@@ -1,14 +1,11 @@
 using DevExpress.XtraPrinting;
 using DevExpress.Utils;
-using DevExpress.Printing.Core;
 using DevExpress.DataAccess;
-using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.DataAccess.ConnectionParameters;
 using DevExpress.DataAccess.Excel;
 using DevExpress.DataProcessing;
 using DevExpress.DataAccess.EntityFramework;
 using DevExpress.DataAccess.Sql;
-using DevExpress.Data.WcfLinq.Helpers;
 
 namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
 	/// <summary>

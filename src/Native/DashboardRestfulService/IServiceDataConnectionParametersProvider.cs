@@ -5,7 +5,6 @@ using DevExpress.DataAccess.Excel;
 using DevExpress.DataAccess.Sql;
 using DevExpress.Data;
 using DevExpress.DataAccess.EntityFramework;
-using DevExpress.DataAccess.ObjectBinding;
 
 namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
 	public interface IServiceDataConnectionParametersProvider {

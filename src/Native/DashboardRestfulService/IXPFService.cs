@@ -9,23 +9,15 @@ using DevExpress.XtraPrinting.Native;
 using DevExpress.DashboardCommon.ViewModel;
 using DevExpress.DashboardCommon;
 using DevExpress.DashboardCommon.Viewer;
-using DevExpress.XtraPrinting.Preview;
 using DevExpress.Xpo.DB;
 using System.Windows;
 using DevExpress.DashboardCommon.Native;
 using DevExpress.DashboardCommon.Printing;
 using DevExpress.DataAccess.Native.Data;
 using DevExpress.Data;
-using DevExpress.DataAccess.Native.Service;
 using DevExpress.DataProcessing;
 using DevExpress.DataAccess.Sql;
 using DevExpress.DashboardCommon.Export;
-using DevExpress.DashboardCommon.Serialization;
-using DevExpress.XtraTreeMap;
-using DevExpress.Sparkline;
-using DevExpress.Map;
-using DevExpress.Charts.Native;
-using DevExpress.XtraCharts.Native;
 
 namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
 	public interface IXPFService {

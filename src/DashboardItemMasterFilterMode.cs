@@ -1,0 +1,7 @@
+namespace DevExpress.DashboardCommon {
+	public enum DashboardItemMasterFilterMode {
+		None,
+		Single,
+		Multiple
+	}
+}

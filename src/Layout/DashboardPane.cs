@@ -1,0 +1,4 @@
+namespace DevExpress.DashboardCommon.Layout {
+	public class DashboardPane {
+	}
+}

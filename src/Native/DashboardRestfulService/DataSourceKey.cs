@@ -1,0 +1,6 @@
+namespace DevExpress.DashboardCommon.Native.DashboardRestfulService {
+	public class DataSourceKey {
+	}
+	public class AcquireDataSourceResult {
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace DevExpress.DashboardCommon.Printing {
+	public class DimensionFilterValues {
+		public DimensionFilterValues() {
+			throw new NotImplementedException();
+		}
+	}
+}

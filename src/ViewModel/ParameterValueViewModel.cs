@@ -1,0 +1,4 @@
+namespace DevExpress.DashboardCommon.ViewModel {
+	public class ParameterValueViewModel {
+	}
+}
