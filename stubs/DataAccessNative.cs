@@ -45,11 +45,22 @@ namespace DevExpress.DataAccess.Native {
 		}
 	}
 	public class ColumnarDataColumn {
+		public ColumnarDataColumn(string name, Type type) {
+			Name = name;
+			Type = type;
+		}
+		public string Name { get; }
 		public Type Type { get; }
 	}
+	/// <summary>
+	/// Data kept by column: Lists[i] holds the values of Schema[i], one per row.
+	/// </summary>
 	public class ColumnarData {
-		public ColumnarData(ColumnarDataColumn[] schema) {
-			throw new NotImplementedException();
+		public ColumnarData(ColumnarDataColumn[] schema) : this(schema, Array.ConvertAll(schema, column => (IList)new ArrayList())) {
+		}
+		public ColumnarData(ColumnarDataColumn[] schema, IList[] lists) {
+			Schema = schema;
+			Lists = lists;
 		}
 		public ColumnarDataColumn[] Schema { get; }
 		public IList[] Lists { get; }
