@@ -1,36 +1,60 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
-using DevExpress.DataAccess.Native.Data;
 
 namespace DevExpress.DashboardCommon.Native {
-	public abstract class ReadOnlyTypedList {
-		public PropertyDescriptorCollection Properties { get { throw new NotImplementedException(); } }
+	/// <summary>
+	/// A read-only list of rows that describes its columns through Properties, for data binding.
+	/// </summary>
+	public abstract class ReadOnlyTypedList : IList, ITypedList {
+		public PropertyDescriptorCollection Properties { get; } = new PropertyDescriptorCollection(null);
 		protected abstract object GetItemValue(int index);
 		protected abstract int GetItemsCount();
 		protected abstract int IndexOfInternal(object value);
-	}
-	public abstract class ReadOnlyPropertyDescriptor : PropertyDescriptor {
-		protected ReadOnlyPropertyDescriptor(string name, string displayName) : base(name, null) {
-			throw new NotImplementedException();
+		public int Count { get { return GetItemsCount(); } }
+		public object this[int index] { get { return GetItemValue(index); } }
+		public int IndexOf(object value) {
+			return IndexOfInternal(value);
 		}
-		public override Type ComponentType { get { throw new NotImplementedException(); } }
-		public override bool IsReadOnly { get { return true; } }
-		public override bool CanResetValue(object component) { throw new NotImplementedException(); }
-		public override void ResetValue(object component) { throw new NotImplementedException(); }
-		public override void SetValue(object component, object value) { throw new NotImplementedException(); }
-		public override bool ShouldSerializeValue(object component) { throw new NotImplementedException(); }
-	}
-	public interface IDataItemPropertyDescriptor {
-		string GetValueDisplayText(object component);
-	}
-	public static class DescriptorValueTypeHelper {
-		public static Type ToType(DataFieldType dataType) {
-			throw new NotImplementedException();
+		public bool Contains(object value) {
+			return IndexOfInternal(value) >= 0;
 		}
-	}
-	public static class CalculatedFieldTypeHelper {
-		public static Type ToType(DataFieldType dataType) {
-			throw new NotImplementedException();
+		public void CopyTo(Array array, int index) {
+			for(int i = 0; i < GetItemsCount(); i++)
+				array.SetValue(GetItemValue(i), index + i);
+		}
+		public IEnumerator GetEnumerator() {
+			for(int i = 0; i < GetItemsCount(); i++)
+				yield return GetItemValue(i);
+		}
+		PropertyDescriptorCollection ITypedList.GetItemProperties(PropertyDescriptor[] listAccessors) {
+			return Properties;
+		}
+		string ITypedList.GetListName(PropertyDescriptor[] listAccessors) {
+			return string.Empty;
+		}
+		object IList.this[int index] {
+			get { return GetItemValue(index); }
+			set { throw new NotSupportedException(); }
+		}
+		bool IList.IsReadOnly { get { return true; } }
+		bool IList.IsFixedSize { get { return true; } }
+		bool ICollection.IsSynchronized { get { return false; } }
+		object ICollection.SyncRoot { get { return this; } }
+		int IList.Add(object value) {
+			throw new NotSupportedException();
+		}
+		void IList.Clear() {
+			throw new NotSupportedException();
+		}
+		void IList.Insert(int index, object value) {
+			throw new NotSupportedException();
+		}
+		void IList.Remove(object value) {
+			throw new NotSupportedException();
+		}
+		void IList.RemoveAt(int index) {
+			throw new NotSupportedException();
 		}
 	}
 }

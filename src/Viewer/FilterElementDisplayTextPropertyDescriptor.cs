@@ -1,10 +1,12 @@
-using System;
 using DevExpress.DashboardCommon.ViewerData;
 
 namespace DevExpress.DashboardCommon.Viewer {
-	public class FilterElementDisplayTextPropertyDescriptor {
+	public static class FilterElementDisplayTextPropertyDescriptor {
+		/// <summary>
+		/// The text a filter element shows for a point: the point's own display text.
+		/// </summary>
 		public static string GetDisplayText(AxisPoint axisPoint) {
-			throw new NotImplementedException();
+			return axisPoint.DisplayText;
 		}
 	}
 }

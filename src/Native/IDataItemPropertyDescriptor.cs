@@ -1,0 +1,5 @@
+namespace DevExpress.DashboardCommon.Native {
+	public interface IDataItemPropertyDescriptor {
+		string GetValueDisplayText(object component);
+	}
+}
