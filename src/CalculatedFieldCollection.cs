@@ -1,4 +1,6 @@
+using DevExpress.DataAccess;
+
 namespace DevExpress.DashboardCommon {
-	public class CalculatedFieldCollection {
+	public class CalculatedFieldCollection : NotifyingCollection<CalculatedField> {
 	}
 }

@@ -6,8 +6,14 @@ namespace DevExpress.DashboardCommon {
 	public partial class DashboardFederationDataSource {
 		readonly NullableDictionary<string, IDataFlowStorage> storages;
 
+		/// <summary>
+		/// Applies the schema set for the member to its storage, when both exist.
+		/// </summary>
 		void EnsureStorageExternalSchema(string dataMember) {
-			throw new NotImplementedException();
+			IDataFlowStorage storage;
+			string[] schema;
+			if(storages.TryGetValue(dataMember, out storage) && externalSchemas.TryGetValue(dataMember, out schema))
+				storage.ApplySchema(schema);
 		}
 	}
 }

@@ -1,12 +1,48 @@
 // Stand-in for the outside data access library's general helpers (DevExpress.DataAccess and
-// DevExpress.DataAccess.Native): collections, names, locking and columnar data.
+// DevExpress.DataAccess.Native): collections, locking, instantiation and columnar data.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace DevExpress.DataAccess {
+	/// <summary>
+	/// A collection that tells which items each change removed and added.
+	/// </summary>
 	public class NotifyingCollection<T> : Collection<T> {
+		public event EventHandler<CollectionChangedEventArgs<T>> CollectionChanged;
+		protected override void InsertItem(int index, T item) {
+			base.InsertItem(index, item);
+			RaiseCollectionChanged(new T[0], new[] { item });
+		}
+		protected override void SetItem(int index, T item) {
+			T oldItem = this[index];
+			base.SetItem(index, item);
+			RaiseCollectionChanged(new[] { oldItem }, new[] { item });
+		}
+		protected override void RemoveItem(int index) {
+			T oldItem = this[index];
+			base.RemoveItem(index);
+			RaiseCollectionChanged(new[] { oldItem }, new T[0]);
+		}
+		protected override void ClearItems() {
+			T[] oldItems = new T[Count];
+			CopyTo(oldItems, 0);
+			base.ClearItems();
+			RaiseCollectionChanged(oldItems, new T[0]);
+		}
+		void RaiseCollectionChanged(T[] removedItems, T[] addedItems) {
+			if(CollectionChanged != null)
+				CollectionChanged(this, new CollectionChangedEventArgs<T>(removedItems, addedItems));
+		}
+	}
+	public class CollectionChangedEventArgs<T> : EventArgs {
+		public CollectionChangedEventArgs(T[] removedItems, T[] addedItems) {
+			RemovedItems = removedItems;
+			AddedItems = addedItems;
+		}
+		public T[] RemovedItems { get; }
+		public T[] AddedItems { get; }
 	}
 }
 namespace DevExpress.DataAccess.Native {
@@ -16,25 +52,59 @@ namespace DevExpress.DataAccess.Native {
 	public interface IAssignable<T> {
 		void Assign(T source);
 	}
-	public interface ISupportPrefix {
-		string Prefix { get; }
-	}
-	public interface INameContainer {
-		string Name { get; set; }
-	}
+	/// <summary>
+	/// Counts nested locks; it is locked until each Lock has its Unlock.
+	/// </summary>
 	public class Locker {
+		int lockCount;
+		public bool IsLocked { get { return lockCount > 0; } }
 		public void Lock() {
-			throw new NotImplementedException();
+			lockCount++;
 		}
 		public void Unlock() {
-			throw new NotImplementedException();
+			lockCount--;
 		}
 	}
-	public class NullableDictionary<TKey, TValue> : Dictionary<TKey, TValue> {
+	/// <summary>
+	/// A dictionary that also takes null as a key.
+	/// </summary>
+	public class NullableDictionary<TKey, TValue> {
+		readonly Dictionary<TKey, TValue> items = new Dictionary<TKey, TValue>();
+		bool hasNullKey;
+		TValue nullKeyValue;
+		public TValue this[TKey key] {
+			get {
+				TValue value;
+				if(!TryGetValue(key, out value))
+					throw new KeyNotFoundException(string.Format("The key '{0}' is not present.", key));
+				return value;
+			}
+			set {
+				if(key == null) {
+					hasNullKey = true;
+					nullKeyValue = value;
+				} else
+					items[key] = value;
+			}
+		}
+		public bool TryGetValue(TKey key, out TValue value) {
+			if(key != null)
+				return items.TryGetValue(key, out value);
+			value = nullKeyValue;
+			return hasNullKey;
+		}
+		public void Clear() {
+			items.Clear();
+			hasNullKey = false;
+			nullKeyValue = default(TValue);
+		}
 	}
 	public static class ActivatorEx {
+		/// <summary>
+		/// Creates an instance of the generic type closed over typeArguments.
+		/// </summary>
 		public static T New<T>(Type genericTypeDefinition, params Type[] typeArguments) {
-			throw new NotImplementedException();
+			return (T)Activator.CreateInstance(genericTypeDefinition.MakeGenericType(typeArguments));
 		}
 	}
 	public class Named<T> {
@@ -64,21 +134,6 @@ namespace DevExpress.DataAccess.Native {
 		}
 		public ColumnarDataColumn[] Schema { get; }
 		public IList[] Lists { get; }
-	}
-	public abstract class ObjectPrefixNameGeneratorBase<T> where T : class, ISupportPrefix {
-		protected ObjectPrefixNameGeneratorBase(string separator) {
-			throw new NotImplementedException();
-		}
-		protected abstract IEnumerable<string> Names { get; }
-	}
-	public class NameController<T> : IDisposable where T : class, ISupportPrefix, INameContainer {
-		public NameController(NotifyingCollection<T> collection, ObjectPrefixNameGeneratorBase<T> nameGenerator) {
-			throw new NotImplementedException();
-		}
-		public IEnumerable<string> ComponentNames { get { throw new NotImplementedException(); } }
-		public void Dispose() {
-			throw new NotImplementedException();
-		}
 	}
 }
 namespace DevExpress.DataAccess.Native.QueryDataSource {

@@ -1,12 +1,11 @@
 // Stand-in for the outside data access library's federation engine
 // (DevExpress.DataAccess.DataFederation and its native namespaces): the base of a federation data
-// source, its queries over sources, and the columnar data that sources hand in.
+// source, its queries over sources, and the serializer-side types it names.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using System.Threading;
+using System.Linq;
 using System.Xml.Linq;
 using DevExpress.Data;
 using DevExpress.DataAccess.Native;
@@ -14,38 +13,165 @@ using DevExpress.DataAccess.Native.DataFederation;
 using DevExpress.DataAccess.Native.QueryDataSource;
 
 namespace DevExpress.DataAccess.DataFederation {
+	/// <summary>
+	/// A data member of another data source that queries read from.
+	/// </summary>
 	public class Source {
-		public object DataSource { get; set; }
-		public string DataMember { get; set; }
+		public Source(string name, object dataSource, string dataMember) {
+			Name = name;
+			DataSource = dataSource;
+			DataMember = dataMember;
+		}
+		public string Name { get; }
+		public object DataSource { get; }
+		public string DataMember { get; }
 	}
+	/// <summary>
+	/// A column of a source; Alias names it in a query's result.
+	/// </summary>
+	public class QueryColumn {
+		public QueryColumn(Source source, string name) : this(source, name, null) {
+		}
+		public QueryColumn(Source source, string name, string alias) {
+			Source = source;
+			Name = name;
+			Alias = alias;
+		}
+		public Source Source { get; }
+		public string Name { get; }
+		public string Alias { get; }
+		public string ActualName { get { return Alias ?? Name; } }
+	}
+	public enum JoinType {
+		Inner,
+		LeftOuter
+	}
+	/// <summary>
+	/// Left is a column of a source before the join, Right a column of the joined source.
+	/// </summary>
+	public class JoinCondition {
+		public JoinCondition(QueryColumn left, QueryColumn right) {
+			Left = left;
+			Right = right;
+		}
+		public QueryColumn Left { get; }
+		public QueryColumn Right { get; }
+	}
+	/// <summary>
+	/// Joins Source to the sources before it, on rows where every condition's columns are equal.
+	/// </summary>
+	public class JoinNode {
+		public JoinNode(Source source, JoinType type, params JoinCondition[] conditions) {
+			Source = source;
+			Type = type;
+			Conditions = conditions;
+		}
+		public Source Source { get; }
+		public JoinType Type { get; }
+		public JoinCondition[] Conditions { get; }
+	}
+	/// <summary>
+	/// A query; its result is stored and read under ActualName, which is its Alias.
+	/// </summary>
 	public abstract class QueryNode {
 		public string Alias { get; set; }
 		public string ActualName { get { return Alias; } }
+		internal abstract IEnumerable<QueryColumn> ReadColumns { get; }
+		internal abstract void Validate(ISourceColumnsProvider sourceColumnsProvider);
 	}
-	public class QueryCollection : Collection<QueryNode>, IQueryCollection<QueryNode> {
+	/// <summary>
+	/// Selects Columns from Root and the sources joined to it, in the order of Joins.
+	/// </summary>
+	public class SelectNode : QueryNode {
+		public SelectNode(Source root) {
+			Root = root;
+		}
+		public Source Root { get; }
+		public List<JoinNode> Joins { get; } = new List<JoinNode>();
+		public List<QueryColumn> Columns { get; } = new List<QueryColumn>();
+		internal override IEnumerable<QueryColumn> ReadColumns {
+			get { return Joins.SelectMany(join => join.Conditions.SelectMany(c => new[] { c.Left, c.Right })).Concat(Columns); }
+		}
+		/// <summary>
+		/// Each join may compare only sources before it with its own source, and each column must
+		/// be one that its source gives, where the provider knows that source's columns.
+		/// </summary>
+		internal override void Validate(ISourceColumnsProvider sourceColumnsProvider) {
+			List<Source> sources = new List<Source> { Root };
+			foreach(JoinNode join in Joins) {
+				foreach(JoinCondition condition in join.Conditions) {
+					EnsureSource(condition.Left, sources);
+					EnsureSource(condition.Right, new[] { join.Source });
+				}
+				sources.Add(join.Source);
+			}
+			foreach(QueryColumn column in Columns)
+				EnsureSource(column, sources);
+			foreach(QueryColumn column in ReadColumns) {
+				string[] sourceColumns = sourceColumnsProvider.GetColumnNames(column.Source);
+				if(sourceColumns != null && !sourceColumns.Contains(column.Name))
+					throw new InvalidOperationException(string.Format("The query '{0}' names the column '{1}', which the source '{2}' does not have.", ActualName, column.Name, column.Source.Name));
+			}
+		}
+		void EnsureSource(QueryColumn column, IEnumerable<Source> sources) {
+			if(!sources.Contains(column.Source))
+				throw new InvalidOperationException(string.Format("The query '{0}' names the column '{1}' of the source '{2}', which is unknown at that place.", ActualName, column.Name, column.Source?.Name));
+		}
+	}
+	public class QueryCollection : NotifyingCollection<QueryNode>, IQueryCollection<QueryNode> {
 	}
 	public class CreateFederationDataContext {
 		public string[] DataFields { get; set; }
 		public IEnumerable<IParameter> Parameters { get; set; }
-		public CancellationToken CancellationToken { get; set; }
+		public System.Threading.CancellationToken CancellationToken { get; set; }
 	}
+	/// <summary>
+	/// A data source that gives federation queries its data: the columns named in DataFields, or
+	/// all of them when DataFields is null.
+	/// </summary>
 	public interface IFederationDataProvider {
 		ITypedColumnarData CreateFederationData(string dataMember, CreateFederationDataContext context);
 	}
+	/// <summary>
+	/// A data source that gives the columns of its data without the rows.
+	/// </summary>
 	public interface IFederationDataSchemaProvider {
 		ITypedColumnarData CreateFederationDataSchema(string dataMember, CreateFederationDataContext context);
 	}
 	public abstract class FederationDataSourceBase : Component {
 		protected FederationDataSourceBase() {
+			Queries = new QueryCollection();
+			Queries.CollectionChanged += (sender, e) => RebuildResultSchemaInternal();
 		}
 		public virtual string Name { get; set; }
-		public QueryCollection Queries { get; } = new QueryCollection();
+		public QueryCollection Queries { get; }
+		/// <summary>
+		/// Called when the queries change, and with them the result schema.
+		/// </summary>
 		internal virtual void RebuildResultSchemaInternal() {
+		}
+		/// <summary>
+		/// Fills every query with no parameters.
+		/// </summary>
+		public void Fill() {
+			Fill(new IParameter[0], null);
+		}
+		/// <summary>
+		/// Fills the named queries, or all of them when queriesToFill is null.
+		/// </summary>
+		public void Fill(IEnumerable<IParameter> sourceParameters, string[] queriesToFill) {
+			FillInternal(sourceParameters, queriesToFill);
 		}
 		protected abstract void FillInternal(IEnumerable<IParameter> sourceParameters, string[] queriesToFill);
 		protected abstract IFederationDataSourceSerializer CreateDataSourceSerializer();
+		/// <summary>
+		/// Throws for a named query that reads an unknown source or column; names that match no
+		/// query are skipped.
+		/// </summary>
 		protected void ValidateQueries(string[] queryNames, ISourceColumnsProvider sourceColumnsProvider) {
-			throw new NotImplementedException();
+			foreach(QueryNode query in Queries)
+				if(queryNames.Contains(query.ActualName))
+					query.Validate(sourceColumnsProvider);
 		}
 		public XElement SaveToXml() {
 			throw new NotImplementedException();
@@ -53,48 +179,16 @@ namespace DevExpress.DataAccess.DataFederation {
 	}
 }
 namespace DevExpress.DataAccess.Native.DataFederation {
-	using DevExpress.DataAccess.DataFederation;
-	public interface ITypedColumnarData {
-	}
-	public class ResultColumnInfo {
-		public Type Type { get; set; }
-	}
-	public class TypedColumn {
-		public static TypedColumn NewArray(Type type, string name, ResultColumnInfo info) {
-			throw new NotImplementedException();
-		}
-	}
-	public class TypedColumnarData : ITypedColumnarData {
-		public TypedColumnarData(IEnumerable<TypedColumn> columns) {
-			throw new NotImplementedException();
-		}
-	}
-	public interface ISourceColumnsProvider {
-	}
-	public class IndeterminateSourceColumnsProvider : ISourceColumnsProvider {
-	}
-	public abstract class SourceDataProviderBase {
-		protected SourceDataProviderBase(IEnumerable<QueryNode> queries) {
-			throw new NotImplementedException();
-		}
-		protected abstract ITypedColumnarData RetrieveSourceData(Source source, string[] fieldNames, bool includeData, CancellationToken token);
-		public Dictionary<string, Dictionary<Source, string[]>> GetSourceColumnsByQuery(string[] queryNames) {
-			throw new NotImplementedException();
-		}
-		public Dictionary<Source, ITypedColumnarData> GetSourceDatas(bool includeData, Dictionary<string, Dictionary<Source, string[]>> sourceColumnsByQuery, CancellationToken token) {
-			throw new NotImplementedException();
-		}
-		public Dictionary<string, Dictionary<Source, ITypedColumnarData>> RetrieveSourceDataByQuery(string[] queryNames, bool includeData, CancellationToken token) {
-			throw new NotImplementedException();
-		}
-		public static Dictionary<string, Dictionary<Source, ITypedColumnarData>> SplitSourceDataByQueries(Dictionary<string, Dictionary<Source, string[]>> sourceColumnsByQuery, Dictionary<Source, ITypedColumnarData> sourceDatas) {
-			throw new NotImplementedException();
-		}
-	}
+	/// <summary>
+	/// A query result as a list of rows, named after its query.
+	/// </summary>
 	public class FederationResultTable : Collection<object> {
 		public FederationResultTable(string name, ColumnarData data) {
-			throw new NotImplementedException();
+			Name = name;
+			Data = data;
 		}
+		public string Name { get; }
+		public ColumnarData Data { get; }
 	}
 	public interface IFederationDataSourceSerializer {
 	}
@@ -106,29 +200,10 @@ namespace DevExpress.DataAccess.Native.DataFederation {
 	public interface IFederationSourcesCollector {
 	}
 	public class FederationSourcesCollector : IFederationSourcesCollector {
-		public List<Source> Collected { get; } = new List<Source>();
+		public List<DevExpress.DataAccess.DataFederation.Source> Collected { get; } = new List<DevExpress.DataAccess.DataFederation.Source>();
 	}
 	public static class ConsistencyHelper {
-		public static void EnsureConsistency(IEnumerable<Source> collected, IEnumerable<Named<object>> saved) {
-			throw new NotImplementedException();
-		}
-	}
-}
-namespace DevExpress.DataAccess.Native.DataFederation.Joiners {
-	using DevExpress.DataAccess.DataFederation;
-	public static class Joiner {
-		public static ITypedColumnarData Join(QueryNode query, Dictionary<Source, ITypedColumnarData> sourceDatas, IEnumerable<IParameter> parameters, CancellationToken token) {
-			throw new NotImplementedException();
-		}
-	}
-}
-namespace DevExpress.DataAccess.Extensions {
-	using DevExpress.DataAccess.Native.DataFederation;
-	public static class TypedColumnarDataExtensions {
-		public static ColumnarData ToColumnarData(this ITypedColumnarData data) {
-			throw new NotImplementedException();
-		}
-		public static ColumnarDataColumn[] ToColumnarDataSchema(this ITypedColumnarData data) {
+		public static void EnsureConsistency(IEnumerable<DevExpress.DataAccess.DataFederation.Source> collected, IEnumerable<Named<object>> saved) {
 			throw new NotImplementedException();
 		}
 	}

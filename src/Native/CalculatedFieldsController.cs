@@ -1,21 +1,68 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using DevExpress.DataAccess;
 
 namespace DevExpress.DashboardCommon.Native {
 	public interface ICalculatedFieldsController {
+		CalculatedFieldCollection CalculatedFields { get; }
+		Type GetCalculatedFieldType(CalculatedField field);
 		void OnParametersChanged(IEnumerable<string> parameterNames);
 	}
+	/// <summary>
+	/// Owns a data source's calculated fields and their resolved types. ConstructTree is raised
+	/// when a field is added, removed or changed, or the parameter names change, so that field
+	/// lists are built again.
+	/// </summary>
 	public class CalculatedFieldsController : ICalculatedFieldsController {
+		readonly IDashboardDataSource dataSource;
+		readonly CalculatedFieldCollection calculatedFields = new CalculatedFieldCollection();
+		readonly Dictionary<CalculatedField, Type> typesCache = new Dictionary<CalculatedField, Type>();
+		string[] parameterNames = new string[0];
+
 		public event EventHandler ConstructTree;
+
 		public CalculatedFieldsController(IDashboardDataSource dataSource) {
-			throw new NotImplementedException();
+			this.dataSource = dataSource;
+			calculatedFields.CollectionChanged += OnCollectionChanged;
 		}
-		public CalculatedFieldCollection CalculatedFields { get { throw new NotImplementedException(); } }
+		public CalculatedFieldCollection CalculatedFields { get { return calculatedFields; } }
+		/// <summary>
+		/// Resolves the type of a field's expression in its data member once, until the cache is
+		/// cleared. A null type means the expression is rejected.
+		/// </summary>
+		public Type GetCalculatedFieldType(CalculatedField field) {
+			Type type;
+			if(!typesCache.TryGetValue(field, out type)) {
+				type = new CalculatedFieldTypeResolver(dataSource, field.DataMember).GetCalculatedFieldType(field.Expression);
+				typesCache.Add(field, type);
+			}
+			return type;
+		}
 		public void ClearTypesCache() {
-			throw new NotImplementedException();
+			typesCache.Clear();
 		}
 		public void OnParametersChanged(IEnumerable<string> parameterNames) {
-			throw new NotImplementedException();
+			string[] names = parameterNames.ToArray();
+			if(names.SequenceEqual(this.parameterNames))
+				return;
+			this.parameterNames = names;
+			OnCalculatedFieldsChanged();
+		}
+		void OnCollectionChanged(object sender, CollectionChangedEventArgs<CalculatedField> e) {
+			foreach(CalculatedField field in e.RemovedItems)
+				field.Changed -= OnCalculatedFieldChanged;
+			foreach(CalculatedField field in e.AddedItems)
+				field.Changed += OnCalculatedFieldChanged;
+			OnCalculatedFieldsChanged();
+		}
+		void OnCalculatedFieldChanged(object sender, EventArgs e) {
+			OnCalculatedFieldsChanged();
+		}
+		void OnCalculatedFieldsChanged() {
+			ClearTypesCache();
+			if(ConstructTree != null)
+				ConstructTree(this, EventArgs.Empty);
 		}
 	}
 }

@@ -11,8 +11,11 @@ namespace DevExpress.DashboardCommon.Native {
 		public static void ExecuteReader(Action<IDataReader> action, object readerContext, int rowCount, string[] dataFields, object data) {
 			throw new NotImplementedException();
 		}
+		/// <summary>
+		/// The type of a field of the data member, or null for a member or field that is not known.
+		/// </summary>
 		public static Type GetFieldSourceType(IDashboardDataSource dataSource, string name, string dataMember) {
-			throw new NotImplementedException();
+			return dataSource.GetDataSourceInternal().GetPickManager(dataMember)?.GetFieldSourceType(name);
 		}
 		public static List<ParameterValueViewModel> GetDynamicLookupValues(IDashboardDataSource dataSource, DynamicListLookUpSettings lookUpSettings, IActualParametersProvider provider) {
 			throw new NotImplementedException();
