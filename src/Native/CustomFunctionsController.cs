@@ -17,8 +17,12 @@ namespace DevExpress.DashboardCommon.Native {
 		/// The functions of a summary-level expression: the standard functions and the aggregates.
 		/// </summary>
 		public static IEnumerable<ICriteriaFunction> AllFunctionsProvider { get { return ExpressionFunctionsProvider.Concat(aggregateFunctions); } }
+		/// <summary>
+		/// Writes each calculated field's expression under the current spelling of its functions.
+		/// </summary>
 		public static void ReplaceOutdatedFunctions(CalculatedFieldCollection calculatedFields) {
-			throw new NotImplementedException();
+			foreach(CalculatedField field in calculatedFields)
+				field.Expression = ReplaceOutdatedFunctions(field.Expression);
 		}
 		/// <summary>
 		/// Writes each call of a function under the current spelling of its name, where the call
