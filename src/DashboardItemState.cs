@@ -1,5 +1,5 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.DashboardCommon.Native;
 using DevExpress.DashboardCommon.Printing;
 
@@ -26,8 +26,20 @@ namespace DevExpress.DashboardCommon {
 			DrillDownValues.AddRange(state.DrillDownValues);
 			SelectedLayerIndex = state.SelectedLayerIndex;
 		}
+		/// <summary>
+		/// Per dimension, the values this state filters other items by; none unless the item sets
+		/// a master filter. With drill-down, each drilled level gives its dimension and value, and the
+		/// rows, which then hold one value, belong to the dimension of the current level.
+		/// </summary>
 		public IList<DimensionFilterValues> GetMasterFilterValues(IList<Dimension> dimensions, IInteractivityClient interactivityClient, bool isDrillDownEnabled, int drillDownLevel, bool isSetMasterFilterEnabled) {
-			throw new NotImplementedException();
+			List<DimensionFilterValues> filterValues = new List<DimensionFilterValues>();
+			if(isSetMasterFilterEnabled) {
+				if(isDrillDownEnabled)
+					InteractivityExtensions.FillMasterFilterValues(new List<object[]> { DrillDownValues.ToArray() }, interactivityClient, dimensions, filterValues);
+				if(MasterFilterValues != null)
+					InteractivityExtensions.FillMasterFilterValues(MasterFilterValues, interactivityClient, isDrillDownEnabled ? dimensions.Skip(drillDownLevel).ToList() : dimensions, filterValues);
+			}
+			return filterValues;
 		}
 	}
 }
