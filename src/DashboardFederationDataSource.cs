@@ -208,7 +208,7 @@ namespace DevExpress.DashboardCommon {
             ExtractDataSourceHelper.EnsureDataFieldsCollectionNotEmpty(context.DataFields);
 
             IDataSourceSchema schema = ((IDashboardDataSource)this).GetDataSourceSchema(queryName);
-            var dataFields = context.DataFields ?? schema.GetDataMembers().ToArray();
+            var dataFields = context.DataFields ?? schema?.GetDataMembers().ToArray();
 
             var targetQuery = Queries.FirstOrDefault(q => q.ActualName == queryName);
             if(targetQuery == null)

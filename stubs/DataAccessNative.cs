@@ -107,11 +107,20 @@ namespace DevExpress.DataAccess.Native {
 			return (T)Activator.CreateInstance(genericTypeDefinition.MakeGenericType(typeArguments));
 		}
 	}
+	/// <summary>
+	/// A value with the name it is known by.
+	/// </summary>
 	public class Named<T> {
+		public Named(string name, T value) {
+			Name = name;
+			Value = value;
+		}
+		public string Name { get; }
+		public T Value { get; }
 	}
 	public static class Named {
 		public static Named<T> New<T>(string name, T value) {
-			throw new NotImplementedException();
+			return new Named<T>(name, value);
 		}
 	}
 	public class ColumnarDataColumn {

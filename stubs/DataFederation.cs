@@ -1,6 +1,6 @@
 // Stand-in for the outside data access library's federation engine
 // (DevExpress.DataAccess.DataFederation and its native namespaces): the base of a federation data
-// source, its queries over sources, and the serializer-side types it names.
+// source, its queries over sources and the result table of a query.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,7 +14,8 @@ using DevExpress.DataAccess.Native.QueryDataSource;
 
 namespace DevExpress.DataAccess.DataFederation {
 	/// <summary>
-	/// A data member of another data source that queries read from.
+	/// A data member of another data source that queries read from. A source loaded from XML gets
+	/// its data source afterwards, by the name it was saved under.
 	/// </summary>
 	public class Source {
 		public Source(string name, object dataSource, string dataMember) {
@@ -23,7 +24,7 @@ namespace DevExpress.DataAccess.DataFederation {
 			DataMember = dataMember;
 		}
 		public string Name { get; }
-		public object DataSource { get; }
+		public object DataSource { get; internal set; }
 		public string DataMember { get; }
 	}
 	/// <summary>
@@ -173,38 +174,37 @@ namespace DevExpress.DataAccess.DataFederation {
 				if(queryNames.Contains(query.ActualName))
 					query.Validate(sourceColumnsProvider);
 		}
+		/// <summary>
+		/// Saves the sources, each with the name of its data source, and the queries; see
+		/// FederationDataSourceSerializer.
+		/// </summary>
 		public XElement SaveToXml() {
-			throw new NotImplementedException();
+			return CreateDataSourceSerializer().SaveToXml(null);
+		}
+		/// <summary>
+		/// Loads what SaveToXml saved in place of the queries. No sources collector is given, so the
+		/// loaded sources keep no data source.
+		/// </summary>
+		public void LoadFromXml(XElement element) {
+			CreateDataSourceSerializer().LoadFromXml(element, null);
 		}
 	}
 }
 namespace DevExpress.DataAccess.Native.DataFederation {
 	/// <summary>
-	/// A query result as a list of rows, named after its query.
+	/// A query result as a list of rows: each row is an array of its values in the order of
+	/// Data.Schema. A column shorter than the others reads as null in the rows it lacks.
 	/// </summary>
-	public class FederationResultTable : Collection<object> {
-		public FederationResultTable(string name, ColumnarData data) {
+	public class FederationResultTable : ReadOnlyCollection<object[]> {
+		public FederationResultTable(string name, ColumnarData data) : base(CreateRows(data)) {
 			Name = name;
 			Data = data;
 		}
 		public string Name { get; }
 		public ColumnarData Data { get; }
-	}
-	public interface IFederationDataSourceSerializer {
-	}
-	public interface ISaveFederationContext {
-	}
-	public class FederationSerializationContext : ISaveFederationContext {
-		public Dictionary<object, string> Saved { get; } = new Dictionary<object, string>();
-	}
-	public interface IFederationSourcesCollector {
-	}
-	public class FederationSourcesCollector : IFederationSourcesCollector {
-		public List<DevExpress.DataAccess.DataFederation.Source> Collected { get; } = new List<DevExpress.DataAccess.DataFederation.Source>();
-	}
-	public static class ConsistencyHelper {
-		public static void EnsureConsistency(IEnumerable<DevExpress.DataAccess.DataFederation.Source> collected, IEnumerable<Named<object>> saved) {
-			throw new NotImplementedException();
+		static IList<object[]> CreateRows(ColumnarData data) {
+			int rowCount = data.Lists.Length == 0 ? 0 : data.Lists.Max(list => list.Count);
+			return Enumerable.Range(0, rowCount).Select(row => Array.ConvertAll(data.Lists, list => row < list.Count ? list[row] : null)).ToList();
 		}
 	}
 }

@@ -44,26 +44,8 @@ namespace DashboardCommon.Tests {
 		readonly Provider orders = new Provider(TypedColumn.New("Id", new[] { 1, 2, 3 }), TypedColumn.New("CustomerId", new[] { 10, 20, 30 }), TypedColumn.New("Amount", new[] { 5.0, 7.0, 9.0 }));
 		readonly Provider customers = new Provider(TypedColumn.New("Id", new[] { 10, 20 }), TypedColumn.New("Name", new[] { "Ann", "Bob" }));
 
-		/// <summary>
-		/// "Sales" joins orders to their customers; "AllOrders" keeps the order whose customer is
-		/// missing.
-		/// </summary>
 		DashboardFederationDataSource Federation() {
-			Source o = new Source("Orders", orders, "Orders");
-			Source c = new Source("Customers", customers, "Customers");
-			JoinCondition on = new JoinCondition(new QueryColumn(o, "CustomerId"), new QueryColumn(c, "Id"));
-			SelectNode sales = new SelectNode(o) { Alias = "Sales" };
-			sales.Joins.Add(new JoinNode(c, JoinType.Inner, on));
-			sales.Columns.Add(new QueryColumn(o, "Amount"));
-			sales.Columns.Add(new QueryColumn(c, "Name", "Customer"));
-			SelectNode all = new SelectNode(o) { Alias = "AllOrders" };
-			all.Joins.Add(new JoinNode(c, JoinType.LeftOuter, on));
-			all.Columns.Add(new QueryColumn(o, "Id"));
-			all.Columns.Add(new QueryColumn(c, "Id", "CustomerId"));
-			DashboardFederationDataSource result = new DashboardFederationDataSource("Sales data");
-			result.Queries.Add(sales);
-			result.Queries.Add(all);
-			return result;
+			return FederationQueries.Create(orders, customers);
 		}
 		static IDashboardDataSourceInternal Internal(DashboardFederationDataSource dataSource) {
 			return dataSource;

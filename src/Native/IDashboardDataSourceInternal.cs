@@ -46,7 +46,11 @@ namespace DevExpress.DashboardCommon.Native {
 	public interface IExternalSchemaConsumer {
 		void SetSchema(string dataMember, string[] schema);
 	}
+	/// <summary>
+	/// Gives the parameters, as they are now, that a data source reads its data with.
+	/// </summary>
 	public interface IActualParametersProvider {
+		IEnumerable<IParameter> GetActualParameters();
 	}
 	/// <summary>
 	/// Models of other kinds of data sources; a federation gives none.
