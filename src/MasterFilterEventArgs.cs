@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.DashboardCommon.Native;
 
 namespace DevExpress.DashboardCommon {
@@ -38,12 +39,20 @@ namespace DevExpress.DashboardCommon {
 		public IEnumerable<DashboardDataRow> FilterValue { get; set; }
 	}
 	/// <summary>
-	/// The default selection of a filter element; a listener may replace FilterValues.
+	/// The default selection of a filter element: FilterValues start as the available rows that
+	/// the initial selection holds, and a listener may replace them.
 	/// </summary>
 	public class FilterElementDefaultValuesEventArgs : EventArgs {
 		public FilterElementDefaultValuesEventArgs(string itemName, string itemComponentName, DashboardDataSet availableFilterValues, IEnumerable<ISelectionRow> initialSelected) {
-			throw new NotImplementedException();
+			HashSet<ISelectionRow> selected = new HashSet<ISelectionRow>(initialSelected);
+			ItemName = itemName;
+			ItemComponentName = itemComponentName;
+			AvailableFilterValues = availableFilterValues;
+			FilterValues = availableFilterValues.Where(row => selected.Contains(row.AsSelectionRow())).ToList();
 		}
+		public string ItemName { get; }
+		public string ItemComponentName { get; }
+		public DashboardDataSet AvailableFilterValues { get; }
 		public IEnumerable<DashboardDataRow> FilterValues { get; set; }
 	}
 	/// <summary>
