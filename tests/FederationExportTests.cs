@@ -64,7 +64,9 @@ namespace DashboardCommon.Tests {
 
 		[Fact]
 		public void ExportWritesQueryToFile() {
-			Internal(Federation()).CreateFileStorage("AllOrders", file, Context(null));
+			DashboardFederationDataSource federation = Federation();
+			federation.CalculatedFields.Add(new CalculatedField { Name = "Next", Expression = "[Id] + 1", DataMember = "AllOrders" });
+			Internal(federation).CreateFileStorage("AllOrders", file, Context(null));
 			Assert.Same(actualParameters, orders.Parameters);
 			Assert.Equal(new[] {
 				new object[] { "Id:Int32", "CustomerId:Int32" },
@@ -76,8 +78,7 @@ namespace DashboardCommon.Tests {
 			Assert.Throws<ArgumentException>(() => federation.CreateFileStorage("Sales", file, Context(new string[0])));
 			federation.CreateFileStorage("Unknown", file, Context(null));
 			Assert.False(File.Exists(file));
-			Assert.Throws<ArgumentException>(() => federation.CreateFileStorage("Sales", file, Context(new[] { "Unknown" })));
-			CreateFileStorageContext limited = Context(new[] { "Customer" });
+			CreateFileStorageContext limited = Context(new[] { "Unknown", "Customer" });
 			limited.RowLimit = 1;
 			federation.CreateFileStorage("Sales", file, limited);
 			Assert.Equal(new[] { new object[] { "Customer:String" }, new object[] { "Ann" } }, ReadFile());

@@ -22,17 +22,14 @@ namespace DevExpress.DashboardCommon.Native {
 			return schema != null && schema.GetDataMembers().Contains(GetDisplayMember(displayMember, valueMember));
 		}
 		/// <summary>
-		/// Gives the action a reader over the named fields of the table's first rowCount rows. As
+		/// Gives the action a reader over the named fields that the table holds, for the table's
+		/// first rowCount rows; a field it does not hold, such as a calculated field, is left out. As
 		/// readers do, it gives a null value as DBNull and a nullable field as its underlying type.
-		/// The callers pass no reader context, and none is read. Throws for a field the table does
-		/// not have.
+		/// The callers pass no reader context, and none is read.
 		/// </summary>
 		public static void ExecuteReader(Action<IDataReader> action, object readerContext, int rowCount, string[] dataFields, FederationResultTable data) {
 			ColumnarDataColumn[] schema = data.Data.Schema;
-			int[] indexes = Array.ConvertAll(dataFields, field => Array.FindIndex(schema, column => column.Name == field));
-			int missing = Array.IndexOf(indexes, -1);
-			if(missing >= 0)
-				throw new ArgumentException(string.Format("The data has no field '{0}'.", dataFields[missing]), nameof(dataFields));
+			int[] indexes = Array.FindAll(Array.ConvertAll(dataFields, field => Array.FindIndex(schema, column => column.Name == field)), index => index >= 0);
 			using(DataTable table = new DataTable()) {
 				foreach(int index in indexes)
 					table.Columns.Add(schema[index].Name, Nullable.GetUnderlyingType(schema[index].Type) ?? schema[index].Type);
