@@ -9,28 +9,7 @@ using Xunit;
 
 namespace DashboardCommon.Tests {
 	public class CalculatedFieldTests {
-		/// <summary>
-		/// A caller's leaf source over in-memory columns, which the caller may replace.
-		/// </summary>
-		sealed class Provider : IFederationDataProvider, IFederationDataSchemaProvider {
-			public TypedColumn[] Columns = { TypedColumn.New("Price", new[] { 2.5m, 4m }), TypedColumn.New("Qty", new[] { 1, 3 }), TypedColumn.New("Product", new[] { "Tea", "Jam" }) };
-			public ITypedColumnarData CreateFederationData(string dataMember, CreateFederationDataContext context) {
-				return new TypedColumnarData(Columns.Where(c => context.DataFields.Contains(c.Name)));
-			}
-			public ITypedColumnarData CreateFederationDataSchema(string dataMember, CreateFederationDataContext context) {
-				return new TypedColumnarData(Columns.Where(c => context.DataFields.Contains(c.Name)).Select(c => TypedColumn.NewArray(c.Type, c.Name, c.Info)));
-			}
-		}
-		sealed class Parameter : IParameter {
-			public Parameter(string name, Type type) {
-				Name = name;
-				Type = type;
-			}
-			public string Name { get; }
-			public Type Type { get; }
-		}
-
-		readonly Provider orders = new Provider();
+		readonly MemoryProvider orders = new MemoryProvider(TypedColumn.New("Price", new[] { 2.5m, 4m }), TypedColumn.New("Qty", new[] { 1, 3 }), TypedColumn.New("Product", new[] { "Tea", "Jam" }));
 		readonly DashboardFederationDataSource federation = new DashboardFederationDataSource();
 
 		public CalculatedFieldTests() {
@@ -106,7 +85,7 @@ namespace DashboardCommon.Tests {
 		public void ParametersResolveOnceSet() {
 			CalculatedField field = Add("Next", "?Year + 1");
 			Assert.Null(FieldList().GetFieldSourceType("Next"));
-			((IDashboardDataSourceInternal)federation).SetParameters(new IParameter[] { new Parameter("Year", typeof(int)), new Parameter("Rate", typeof(double)) });
+			((IDashboardDataSourceInternal)federation).SetParameters(new IParameter[] { new TestParameter("Year", typeof(int)), new TestParameter("Rate", typeof(double)) });
 			Assert.Equal(typeof(int), FieldList().GetFieldSourceType("Next"));
 			Assert.Equal(typeof(double), TypeOf("[Parameters.Rate] * [Qty]"));
 			Assert.Equal(typeof(double), TypeOf("Sum([Price]) * ?Rate"));

@@ -17,26 +17,8 @@ using Xunit;
 
 namespace DashboardCommon.Tests {
 	public class FederationExportTests : IActualParametersProvider {
-		/// <summary>
-		/// A caller's leaf source; it keeps the parameters of the last data request.
-		/// </summary>
-		sealed class Provider : IFederationDataProvider, IFederationDataSchemaProvider {
-			readonly TypedColumn[] columns;
-			public IEnumerable<IParameter> Parameters;
-			public Provider(params TypedColumn[] columns) {
-				this.columns = columns;
-			}
-			public ITypedColumnarData CreateFederationData(string dataMember, CreateFederationDataContext context) {
-				Parameters = context.Parameters;
-				return new TypedColumnarData(columns.Where(c => context.DataFields.Contains(c.Name)));
-			}
-			public ITypedColumnarData CreateFederationDataSchema(string dataMember, CreateFederationDataContext context) {
-				return new TypedColumnarData(columns.Where(c => context.DataFields.Contains(c.Name)).Select(c => TypedColumn.NewArray(c.Type, c.Name, c.Info)));
-			}
-		}
-
-		readonly Provider orders = new Provider(TypedColumn.New("Id", new[] { 1, 2, 3 }), TypedColumn.New("CustomerId", new[] { 10, 20, 30 }), TypedColumn.New("Amount", new[] { 5.0, 9.0, 7.0 }));
-		readonly Provider customers = new Provider(TypedColumn.New("Id", new[] { 10, 20 }), TypedColumn.New("Name", new[] { "Ann", "Bob" }));
+		readonly MemoryProvider orders = new MemoryProvider(TypedColumn.New("Id", new[] { 1, 2, 3 }), TypedColumn.New("CustomerId", new[] { 10, 20, 30 }), TypedColumn.New("Amount", new[] { 5.0, 9.0, 7.0 }));
+		readonly MemoryProvider customers = new MemoryProvider(TypedColumn.New("Id", new[] { 10, 20 }), TypedColumn.New("Name", new[] { "Ann", "Bob" }));
 		readonly IParameter[] actualParameters = new IParameter[0];
 		readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
 

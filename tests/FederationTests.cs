@@ -14,35 +14,8 @@ using Xunit;
 
 namespace DashboardCommon.Tests {
 	public class FederationTests {
-		/// <summary>
-		/// A caller's leaf source over in-memory columns; it gives only the columns it has.
-		/// </summary>
-		sealed class Provider : IFederationDataProvider, IFederationDataSchemaProvider {
-			readonly TypedColumn[] columns;
-			public int DataRequests;
-			public IEnumerable<IParameter> SchemaParameters;
-			public Provider(params TypedColumn[] columns) {
-				this.columns = columns;
-			}
-			public ITypedColumnarData CreateFederationData(string dataMember, CreateFederationDataContext context) {
-				DataRequests++;
-				return new TypedColumnarData(Select(context));
-			}
-			public ITypedColumnarData CreateFederationDataSchema(string dataMember, CreateFederationDataContext context) {
-				SchemaParameters = context.Parameters;
-				return new TypedColumnarData(Select(context).Select(c => TypedColumn.NewArray(c.Type, c.Name, c.Info)));
-			}
-			IEnumerable<TypedColumn> Select(CreateFederationDataContext context) {
-				return columns.Where(c => context.DataFields == null || context.DataFields.Contains(c.Name));
-			}
-		}
-		sealed class Parameter : IParameter {
-			public string Name { get { return "Year"; } }
-			public Type Type { get { return typeof(int); } }
-		}
-
-		readonly Provider orders = new Provider(TypedColumn.New("Id", new[] { 1, 2, 3 }), TypedColumn.New("CustomerId", new[] { 10, 20, 30 }), TypedColumn.New("Amount", new[] { 5.0, 7.0, 9.0 }));
-		readonly Provider customers = new Provider(TypedColumn.New("Id", new[] { 10, 20 }), TypedColumn.New("Name", new[] { "Ann", "Bob" }));
+		readonly MemoryProvider orders = new MemoryProvider(TypedColumn.New("Id", new[] { 1, 2, 3 }), TypedColumn.New("CustomerId", new[] { 10, 20, 30 }), TypedColumn.New("Amount", new[] { 5.0, 7.0, 9.0 }));
+		readonly MemoryProvider customers = new MemoryProvider(TypedColumn.New("Id", new[] { 10, 20 }), TypedColumn.New("Name", new[] { "Ann", "Bob" }));
 
 		DashboardFederationDataSource Federation() {
 			return FederationQueries.Create(orders, customers);
@@ -75,7 +48,7 @@ namespace DashboardCommon.Tests {
 		[Fact]
 		public void FieldListAndSchemaComeBeforeFill() {
 			DashboardFederationDataSource federation = Federation();
-			IParameter[] parameters = { new Parameter() };
+			IParameter[] parameters = { new TestParameter("Year", typeof(int)) };
 			Internal(federation).SetParameters(parameters);
 			Assert.Equal(new[] { "Sales", "AllOrders" }, Internal(federation).GetDataSets());
 			IPickManager pickManager = Internal(federation).GetPickManager("Sales");
