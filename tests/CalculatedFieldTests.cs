@@ -90,6 +90,8 @@ namespace DashboardCommon.Tests {
 			Assert.Equal(typeof(double), TypeOf("[Parameters.Rate] * [Qty]"));
 			Assert.Equal(typeof(double), TypeOf("Sum([Price]) * ?Rate"));
 			Assert.Null(TypeOf("?Month"));
+			((IDashboardDataSourceInternal)federation).SetParameters(new IParameter[] { new TestParameter("Year", typeof(double)), new TestParameter("Rate", typeof(double)) });
+			Assert.Equal(typeof(double), FieldList().GetFieldSourceType("Next"));
 		}
 		[Fact]
 		public void UnknownFieldsAndBadExpressionsGiveNull() {

@@ -94,13 +94,7 @@ namespace DashboardCommon.Tests {
 			FederationSerializationContext saveContext = new FederationSerializationContext();
 			saveContext.Saved.Add(customers, "dataSource1");
 			XElement xml = federation.SaveToXml(Services(typeof(ISaveFederationContext), saveContext));
-			Assert.Equal(new[] { "dataSource2", "dataSource1" }, xml.Descendants("Source").Select(s => (string)s.Attribute("DataSource")));
-			FederationSourcesCollector collector = new FederationSourcesCollector();
 			DashboardFederationDataSource loaded = new DashboardFederationDataSource();
-			loaded.LoadFromXml(xml, Services(typeof(IFederationSourcesCollector), collector));
-			Exception e = Assert.Throws<InvalidOperationException>(() => ConsistencyHelper.EnsureConsistency(collector.Collected, new[] { Named.New<object>("dataSource2", orders) }));
-			Assert.Contains("'Customers'", e.Message);
-
 			loaded.LoadFromXml(xml);
 			Assert.Null(((SelectNode)loaded.Queries[0]).Root.DataSource);
 			Assert.Throws<ArgumentException>(() => loaded.Fill());

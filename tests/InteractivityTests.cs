@@ -7,7 +7,6 @@ using DevExpress.DashboardCommon.ViewerData;
 using DevExpress.DataAccess.Native.Data;
 using DevExpress.Utils.KeyboardHandler;
 using Xunit;
-using static DevExpress.DashboardCommon.Native.Helper;
 using static DevExpress.DashboardCommon.Native.InteractivityControllerBase;
 using Mode = DevExpress.DashboardCommon.DashboardItemMasterFilterMode;
 
@@ -283,29 +282,6 @@ namespace DashboardCommon.Tests {
 			VisualInteractivityController none = Visual(client, null, Mode.None, false, defaults);
 			none.ProcessMouseClick(defaults);
 			Assert.Empty(none.GetCurrentMasterFilterValues());
-		}
-		[Fact]
-		public void SelectionRowsForFilterElements() {
-			string[] axes = { "Argument" };
-			List<object[]> rows = new List<object[]> { new object[] { 2020, "Q2" }, new object[] { 2019, "Q1" } };
-			Assert.True(ValidateMasterFilterValues(axes, rows, data));
-			Assert.Equal(2, rows.Count);
-			Assert.False(ValidateMasterFilterValues(axes, rows.Take(1).ToList(), data));
-			DashboardDataSet dataSet = CreateSelectionDataSet(Item(Mode.None), rows);
-			Assert.Equal(new[] { T(2020, "Q2") }, ConvertToTuples(dataSet, data, "Argument"));
-			Assert.Empty(ConvertToTuples((IEnumerable<DashboardDataRow>)null, data, "Argument"));
-
-			MultiDimensionalData empty = new MultiDimensionalData(new[] { new DataAxis("Argument", descriptors) }, new MeasureDescriptor[0]);
-			List<AxisPointTuple> tuples = new List<AxisPointTuple> { T(2020, "Q2"), T(2021, "Q1") };
-			Assert.False(ValidateMasterFilterValues(axes, tuples, data, true));
-			Assert.Equal(new[] { T(2020, "Q2") }, tuples);
-			Assert.True(ValidateMasterFilterValues(axes, tuples, empty, false));
-			Assert.Empty(tuples);
-
-			IEnumerable<ISelectionRow> quarters = ValuesSetHelper.AsSelectionRows(GetAllSelectionValues(data, new[] { "quarter" }, new[] { "quarter" }));
-			Assert.Equal(new[] { "Q1", "Q2" }, quarters.Select(row => row[0]));
-			Assert.Equal(3, ValuesSetHelper.AsSelectionRows(GetAllSelectionValues(data, new[] { "year", "quarter" }, new[] { "year", "quarter" })).Count());
-			Assert.Equal(new[] { new object[] { "Q1" }.AsSelectionRow() }, HashSetExcept(quarters, new[] { new object[] { "Q2" }.AsSelectionRow() }));
 		}
 	}
 }

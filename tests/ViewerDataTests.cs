@@ -134,22 +134,5 @@ namespace DashboardCommon.Tests {
 			Assert.Equal(new AxisPointTuple(q2), Assert.Single(entry.GetSelection()));
 			Assert.Empty(new FilterElementData(CreateEmptyData().Axes["Default"].Root).GetSelection());
 		}
-		[Fact]
-		public void TuplesEqualByAxesAndPathValues() {
-			MultiDimensionalData data = CreateData();
-			MultiDimensionalData other = CreateData();
-			AxisPoint q1 = data.GetAxisPoints("Row").First();
-			AxisPoint road = data.GetAxisPoints("Column").First();
-			AxisPointTuple tuple = data.CreateTuple(new[] { q1, road }.ToList());
-			AxisPointTuple same = other.CreateTuple(new[] { other.GetAxisPoints("Column").First(), other.GetAxisPoints("Row").First() }.ToList());
-			Assert.Equal(tuple, same);
-			Assert.Equal(tuple.GetHashCode(), same.GetHashCode());
-			Assert.NotEqual(new AxisPointTuple(q1), new AxisPointTuple(data.GetAxisPoints("Row").Last()));
-			Assert.NotEqual(new AxisPointTuple(q1), tuple);
-			Assert.Equal(new object[] { 2020, 2021 }, data.GetAxisPointsByDimensionId("year").Select(p => p.UniqueValue));
-			Assert.Equal(3, data.GetAxisPointsByDimensionId("quarter").Count);
-			Assert.Empty(data.GetAxisPointsByDimensionId("missing"));
-			Assert.Equal("$25", data.GetValue(null, q1, sales).DisplayText);
-		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using DevExpress.DataAccess;
 
 namespace DevExpress.DashboardCommon.Native {
@@ -10,15 +9,15 @@ namespace DevExpress.DashboardCommon.Native {
 		void OnParametersChanged(IEnumerable<string> parameterNames);
 	}
 	/// <summary>
-	/// Owns a data source's calculated fields and their resolved types. ConstructTree is raised
-	/// when a field is added, removed or changed, or the parameter names change, so that field
+	/// Owns a data source's calculated fields and their resolved types. The cached types are cleared
+	/// and ConstructTree is raised when a field is added, removed or changed, and at each call of
+	/// OnParametersChanged, since a parameter's type may change under the same name, so that field
 	/// lists are built again.
 	/// </summary>
 	public class CalculatedFieldsController : ICalculatedFieldsController {
 		readonly IDashboardDataSource dataSource;
 		readonly CalculatedFieldCollection calculatedFields = new CalculatedFieldCollection();
 		readonly Dictionary<CalculatedField, Type> typesCache = new Dictionary<CalculatedField, Type>();
-		string[] parameterNames = new string[0];
 
 		public event EventHandler ConstructTree;
 
@@ -43,10 +42,6 @@ namespace DevExpress.DashboardCommon.Native {
 			typesCache.Clear();
 		}
 		public void OnParametersChanged(IEnumerable<string> parameterNames) {
-			string[] names = parameterNames.ToArray();
-			if(names.SequenceEqual(this.parameterNames))
-				return;
-			this.parameterNames = names;
 			OnCalculatedFieldsChanged();
 		}
 		void OnCollectionChanged(object sender, CollectionChangedEventArgs<CalculatedField> e) {
