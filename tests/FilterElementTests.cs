@@ -80,7 +80,8 @@ namespace DashboardCommon.Tests {
 			DimensionFilterValues values = behavior.GetMasterFilterValues().Single();
 			Assert.Equal("City: A city,C city", values.Dimension.DisplayName + ": " + string.Join(",", values.Values.Select(v => v.DisplayText)));
 			Assert.True(behavior.CanClearMasterFilter);
-			behavior.ClearMasterFilterValues();
+			behavior.ClearMasterFilter();
+			Assert.Equal("False True True False", client.Performed.Last());
 			Assert.Equal("", Mf(behavior));
 			Assert.Equal("", client.Selections.Last());
 			Assert.Empty(behavior.GetMasterFilterValues());
@@ -104,6 +105,11 @@ namespace DashboardCommon.Tests {
 			behavior.ClearMasterFilterValues();
 			Assert.False(behavior.MfContainsNotExistedItems);
 			Assert.Equal("A", Sel(behavior.GetSelection(false, items)));
+			DashboardItemState drilled = State();
+			drilled.DrillDownValues.Add("C");
+			behavior.Assign(drilled);
+			behavior.OnDataLoaded(data);
+			Assert.Equal("A", Mf(behavior));
 		}
 		[Fact]
 		public void ClassicSelectsEverythingAndMarksAnEmptySelection() {

@@ -141,6 +141,8 @@ namespace DashboardCommon.Tests {
 			int count = set.Count;
 			controller.SetMasterFilter(new[] { T(2020, "Q1"), T(2020, "Q2") });
 			Assert.Equal(count, set.Count);
+			controller.ProcessMouseClick(new[] { null, T(2021, "Q1") });
+			Assert.Equal("2021,Q1", Mf(controller));
 			controller.ClearMasterFilter();
 			controller.ClearMasterFilter();
 			Assert.Empty(controller.ItemState.MasterFilterValues);
@@ -226,6 +228,8 @@ namespace DashboardCommon.Tests {
 			restored.DrillDownValues.Add(2020);
 			copy.ItemState = restored;
 			Assert.Equal(1, copy.GetDrillDownParameters().CurrentDrillDownLevel);
+			copy.ItemState = new DashboardItemState("chart1") { MasterFilterValues = new List<object[]> { new object[] { 2020 } } };
+			Assert.Null(copy.GetCurrentDrillDownValues());
 			copy.ItemState = new DashboardItemState("chart1");
 			Assert.False(copy.CanPerformDrillUp);
 			Assert.Empty(client.Selections.Last());
@@ -243,7 +247,7 @@ namespace DashboardCommon.Tests {
 				MultiDimensionalData = new MultiDimensionalData(new[] { axis }, new MeasureDescriptor[0]),
 				ClustersContent = new List<ClusterDto> {
 					new ClusterDto { Cluster = new GeoPointEx(10, 20), Points = new ValuesSet(new[] { new object[] { 11.0, 21.0 }, new object[] { 12.0, 22.0 } }) },
-					new ClusterDto { Cluster = new GeoPointEx(30, 40), Points = new ValuesSet(new[] { new object[] { 31.0, 41.0 } }) }
+					new ClusterDto { Cluster = new GeoPointEx(30, 40), Points = new ValuesSet(new[] { new object[] { 31.0, 41.0 }, new object[] { 11.0, 42.0 } }) }
 				}
 			};
 			InteractivityController controller = new InteractivityController(new[] { "Default" }, client, Item(Mode.Multiple, false, null, new Dimension("lat", "Lat"), new Dimension("lon", "Lon")));
@@ -253,7 +257,8 @@ namespace DashboardCommon.Tests {
 			WithControl(() => controller.ProcessMouseClick(new[] { second }));
 			Assert.Equal(new[] { first, second }, controller.GetCurrentMasterFilterValues());
 			WithControl(() => controller.ProcessMouseClick(new[] { first }));
-			Assert.Equal("31,41", Mf(controller));
+			Assert.Equal("31,41;11,42", Mf(controller));
+			Assert.Equal(new[] { second }, controller.GetCurrentMasterFilterValues());
 		}
 		[Fact]
 		public void VisualSelection() {
@@ -273,9 +278,14 @@ namespace DashboardCommon.Tests {
 			multiple.ProcessMouseDoubleClick(T(2020, "Q1"));
 			WithControl(() => multiple.ProcessMouseClick(new[] { T(2020, "Q2") }));
 			Assert.Equal(defaults, client.Selections.Last());
+			multiple.ProcessMouseClick(new[] { T(2020, "Q2") });
+			Assert.Equal(new[] { T(2020, "Q2") }, client.Selections.Last());
 			int selections = client.Selections.Count;
 			multiple.ProcessMouseClick(new[] { T(2020, "Q2") });
 			Assert.Equal(selections, client.Selections.Count);
+			WithControl(() => multiple.ProcessMouseClick(new[] { T(2020, "Q2") }));
+			Assert.Empty(multiple.GetCurrentMasterFilterValues());
+			multiple.ProcessMouseClick(new[] { T(2020, "Q2") });
 			multiple.ClearMasterFilter();
 			Assert.Empty(client.Selections.Last());
 

@@ -102,17 +102,15 @@ namespace DevExpress.DashboardCommon.Native {
                     SetFilterValues(tuplesForValuesToSet.ToArray());
                 }
                 // This runs after the first-load block, so values it just stored are validated and
-                // pushed to the client here. A non-empty state holding no values reaches neither
-                // branch, and the client selection is left as it was.
+                // pushed to the client here. A state holding no values gets the default selection.
                 if (!itemState.IsEmpty()) {
                     List<object[]> masterFilterValues = itemState.MasterFilterValues;
                     if(masterFilterValues != null && masterFilterValues.Count > 0) {
                         SetMasterFilterValues(mDData, interactivityAxis, tuples, masterFilterValues);
                         return;
                     }
-                } else {
-                    SetDefaultMasterFilterValues(mDData, interactivityAxis, tuples);
                 }
+                SetDefaultMasterFilterValues(mDData, interactivityAxis, tuples);
             }
         }
 
@@ -137,10 +135,10 @@ namespace DevExpress.DashboardCommon.Native {
             InteractivityClient.SetSelection(MasterFilterValues);
         }
         /// <summary>
-        /// Only notifies the viewer; the stored values stay as they are until
-        /// ClearMasterFilterValues runs.
+        /// Clears the stored values through ClearMasterFilterValues, then notifies the viewer.
         /// </summary>
         public void ClearMasterFilter() {
+            ClearMasterFilterValues();
             RaiseInteractivityPerformed(true, false);
         }
         public void SetMasterFilter(IList<AxisPointTuple> tuples) {
@@ -332,7 +330,7 @@ namespace DevExpress.DashboardCommon.Native {
         protected override void SetMasterFilterValues(MultiDimensionalData mDData, string[] interactivityAxis, IEnumerable<AxisPointTuple> tuples, List<object[]> mfValues) {
             if (!ActualShowAllValue) {
                 List<AxisPointTuple> masterFilterValues = MasterFilterValues;
-                InteractivityControllerBase.ValidateMasterFilterValues(interactivityAxis, masterFilterValues, mDData, false);
+                MfContainsNotExistedItems = InteractivityControllerBase.ValidateMasterFilterValues(interactivityAxis, masterFilterValues, mDData, false);
                 if (masterFilterValues.Count > 0) {
                     SetFilterValues(masterFilterValues.ToArray());
                     InteractivityClient.SetSelection(masterFilterValues);

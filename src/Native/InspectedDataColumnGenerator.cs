@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Data.Filtering;
@@ -11,12 +12,9 @@ namespace DevExpress.DashboardCommon.Native {
 		/// </summary>
 		public static List<string> GetSortedAxes(MultiDimensionalData mDData, bool skipSparklineAxis = false) {
 			List<string> axes = mDData.Axes.Where(axis => axis.Value.Dimensions.Count > 0 && (!skipSparklineAxis || axis.Key != "Sparkline")).Select(axis => axis.Key).ToList();
-			// The comparer looks at the first name only, so it is not a consistent ordering; with
-			// two axes it tends to put Argument, Row or Default first, but the result for more
-			// axes depends on the sort.
-			axes.Sort((axisName1, axisName2) => {
-				return axisName1 == "Argument" || axisName1 == "Row" || axisName1 == "Default" ? 0 : 1;
-			});
+			// Argument, Row and Default come before the other axes.
+			Func<string, int> rank = axisName => axisName == "Argument" || axisName == "Row" || axisName == "Default" ? 0 : 1;
+			axes.Sort((axisName1, axisName2) => rank(axisName1).CompareTo(rank(axisName2)));
 			return axes;
 		}
 		public static IEnumerable<MeasureDescriptor> GetMeasureColumns(MultiDimensionalData mDData) {

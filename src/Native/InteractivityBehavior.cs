@@ -131,7 +131,7 @@ namespace DevExpress.DashboardCommon.Native {
 		}
 		/// <summary>
 		/// On a clustered map each stored row is replaced by the latitude/longitude of the first
-		/// cluster holding a point that matches on either of its first two values. Each cluster is
+		/// cluster holding a point that matches on both of its first two values. Each cluster is
 		/// added once, so three rows inside one cluster yield one coordinate pair. Without clusters
 		/// the stored rows are returned as they are.
 		/// </summary>
@@ -142,7 +142,7 @@ namespace DevExpress.DashboardCommon.Native {
 				masterFilterValues = new List<object[]>();
 				foreach(object[] filterRow in ItemState.MasterFilterValues) {
 					ClusterDto clusterContent = InteractivityClient.ClustersContent.FirstOrDefault(content =>
-						ValuesSetHelper.AsSelectionRows(content.Points).Any(point => object.Equals(point[0], filterRow[0]) || object.Equals(point[1], filterRow[1])));
+						ValuesSetHelper.AsSelectionRows(content.Points).Any(point => object.Equals(point[0], filterRow[0]) && object.Equals(point[1], filterRow[1])));
 					if(clusterContent != null && !raisedClusters.Contains(clusterContent)) {
 						raisedClusters.Add(clusterContent);
 						masterFilterValues.Add(new object[] { clusterContent.Cluster.Latitude, clusterContent.Cluster.Longitude });
@@ -220,7 +220,7 @@ namespace DevExpress.DashboardCommon.Native {
 		}
 		public AxisPointTuple CurrentDrillDownValues {
 			get {
-				if (!IsDrillDownEnabled || drillDownValues.Count <= 0)
+				if (!IsDrillDownEnabled || this.drillDownLevel <= 0 || drillDownValues.Count < this.drillDownLevel)
 					return null;
 				// Level 0 means not drilled, so the tuple for level n sits at index n - 1.
 				return drillDownValues[this.drillDownLevel - 1];
@@ -445,8 +445,7 @@ namespace DevExpress.DashboardCommon.Native {
 		}
 		protected void SetMultipleMasterFilter(IList<AxisPointTuple> axisPointTuples, bool forceUpdate = true) {
 			if(axisPointTuples.Count > 0) {
-				// Null tuples are skipped in the comparison but are still passed on to the toggle
-				// step.
+				// Null tuples are skipped in the comparison and in the toggle step.
 				var masterFilterValues = axisPointTuples
 					.Where(t => t != null)
 					.Select(t => ConvertTupleToArray(t)).ToList();
@@ -458,7 +457,7 @@ namespace DevExpress.DashboardCommon.Native {
 					if(!allowMultiSelect && !KeyboardHandler.IsControlPressed && !KeyboardHandler.IsShiftPressed || axisPointTuples.Count > 1) {
 						itemState.MasterFilterValues.Clear();
 					}
-					SetMasterFilterValues(axisPointTuples);
+					SetMasterFilterValues(axisPointTuples.Where(t => t != null).ToList());
 					PerformMasterFilter(forceUpdate);
 				}
 			}

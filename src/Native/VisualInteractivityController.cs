@@ -106,15 +106,21 @@ namespace DevExpress.DashboardCommon.Native {
 		void ProcessItems(IList<AxisPointTuple> axisPointTuples) {
 			if (selectionMode == DashboardItemMasterFilterMode.None)
 				return;
-			// Ctrl or Shift only extends the selection in Multiple mode; tuples are appended
-			// without checking for duplicates.
+			// Ctrl or Shift only extends the selection in Multiple mode; each tuple is added, or
+			// removed when it is already selected.
 			bool extendSelection = selectionMode == DashboardItemMasterFilterMode.Multiple &&
 				(KeyboardHandler.IsControlPressed || KeyboardHandler.IsShiftPressed);
 			if (extendSelection) {
-				selection.AddRange(axisPointTuples);
+				foreach (var axisPointTuple in axisPointTuples) {
+					var index = Contains(selection, axisPointTuple);
+					if (index == -1)
+						selection.Add(axisPointTuple);
+					else
+						selection.RemoveAt(index);
+				}
 				UpdateSelection();
 			} else {
-				// A plain click that hits only tuples already selected leaves the selection as it
+				// A plain click on exactly the tuples already selected leaves the selection as it
 				// is and sends no update.
 				var selectionIsChanged = IsSelectionChanged(axisPointTuples);
 				if (selectionIsChanged) {
@@ -125,8 +131,8 @@ namespace DevExpress.DashboardCommon.Native {
 			}
 		}
 		/// <summary>
-		/// True if any clicked tuple is missing from the selection; an empty click list always
-		/// gives false.
+		/// True if any clicked tuple is missing from the selection, or the selection holds other
+		/// tuples too; an empty click list always gives false.
 		/// </summary>
 		bool IsSelectionChanged(IList<AxisPointTuple> axisPointTuples) {
 			foreach (var axisPointTuple in axisPointTuples) {
@@ -134,7 +140,7 @@ namespace DevExpress.DashboardCommon.Native {
 				if (index == -1)
 					return true;
 			}
-			return false;
+			return axisPointTuples.Count > 0 && selection.Count != axisPointTuples.Count;
 		}
 		/// <summary>
 		/// Returns the index of the first tuple equal to the given one, or -1.
