@@ -446,9 +446,8 @@ namespace DevExpress.DashboardCommon.Native {
 		protected void SetMultipleMasterFilter(IList<AxisPointTuple> axisPointTuples, bool forceUpdate = true) {
 			if(axisPointTuples.Count > 0) {
 				// Null tuples are skipped in the comparison and in the toggle step.
-				var masterFilterValues = axisPointTuples
-					.Where(t => t != null)
-					.Select(t => ConvertTupleToArray(t)).ToList();
+				var tuples = axisPointTuples.Where(t => t != null).ToList();
+				var masterFilterValues = tuples.Select(t => ConvertTupleToArray(t)).ToList();
 				if(!itemState.MasterFilterValues.IsMasterFilterValuesEquals(masterFilterValues)) {
 					// && binds tighter than ||, so the stored filter is replaced rather than
 					// extended when multi-select is off and neither Ctrl nor Shift is held, or
@@ -457,7 +456,7 @@ namespace DevExpress.DashboardCommon.Native {
 					if(!allowMultiSelect && !KeyboardHandler.IsControlPressed && !KeyboardHandler.IsShiftPressed || axisPointTuples.Count > 1) {
 						itemState.MasterFilterValues.Clear();
 					}
-					SetMasterFilterValues(axisPointTuples.Where(t => t != null).ToList());
+					SetMasterFilterValues(tuples);
 					PerformMasterFilter(forceUpdate);
 				}
 			}
