@@ -145,7 +145,7 @@ namespace DevExpress.DashboardCommon {
                 });
             }
 
-            CardRow bottomRow2 = new DevExpress.DashboardCommon.CardRow() {
+            CardRow bottomRow2 = new CardRow() {
                 VerticalAlignment = CardVerticalAlignment.Center
             };
             if (bottomSubValue1.Visible) {
@@ -184,7 +184,7 @@ namespace DevExpress.DashboardCommon {
             layout.Rows.AddRange(new CardRowBase[] { mainRow, subRow, bottomRow1, bottomRow2 });
             if (sparkline.Visible)
                 layout.Rows.Add(new CardSparklineRow() {
-                    VerticalAlignment = DevExpress.DashboardCommon.CardVerticalAlignment.Center
+                    VerticalAlignment = CardVerticalAlignment.Center
                 });
             return layout;
         }

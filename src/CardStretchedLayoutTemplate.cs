@@ -102,14 +102,14 @@ namespace DevExpress.DashboardCommon {
         public override CardLayout GetLayout() {
             CardLayout layout = new CardLayout();
 
-            CardRow topRow = new DevExpress.DashboardCommon.CardRow() {
-                VerticalAlignment = DevExpress.DashboardCommon.CardVerticalAlignment.Top
+            CardRow topRow = new CardRow() {
+                VerticalAlignment = CardVerticalAlignment.Top
             };
             // Delta-variation value types get CardPredefinedColor.Auto. Every other type uses the
             // fixed colour given for its row, which is Tertiary here.
             if (TopValue.Visible) {
                 topRow.Elements.Add(new CardRowDataElement() {
-                    HorizontalAlignment = DevExpress.DashboardCommon.CardHorizontalAlignment.Left,
+                    HorizontalAlignment = CardHorizontalAlignment.Left,
                     ValueType = TopValue.ValueType,
                     DimensionIndex = TopValue.DimensionIndex,
                     FontSize = 11,
@@ -120,16 +120,16 @@ namespace DevExpress.DashboardCommon {
             // left-aligned value. If TopValue is hidden, the row holds only the indicator.
             if (deltaIndicator.Visible) {
                 topRow.Elements.Add(new CardRowIndicatorElement() {
-                    HorizontalAlignment = DevExpress.DashboardCommon.CardHorizontalAlignment.Right,
+                    HorizontalAlignment = CardHorizontalAlignment.Right,
                 });
             }
 
-            CardRow mainRow = new DevExpress.DashboardCommon.CardRow() {
-                VerticalAlignment = DevExpress.DashboardCommon.CardVerticalAlignment.Center
+            CardRow mainRow = new CardRow() {
+                VerticalAlignment = CardVerticalAlignment.Center
             };
             if (MainValue.Visible) {
-                mainRow.Elements.Add(new DevExpress.DashboardCommon.CardRowDataElement() {
-                    HorizontalAlignment = DevExpress.DashboardCommon.CardHorizontalAlignment.Center,
+                mainRow.Elements.Add(new CardRowDataElement() {
+                    HorizontalAlignment = CardHorizontalAlignment.Center,
                     DimensionIndex = MainValue.DimensionIndex,
                     ValueType = MainValue.ValueType,
                     FontSize = 18,
@@ -142,7 +142,7 @@ namespace DevExpress.DashboardCommon {
             };
             if (SubValue.Visible) {
                 subRow.Elements.Add(new CardRowDataElement() {
-                    HorizontalAlignment = DevExpress.DashboardCommon.CardHorizontalAlignment.Center,
+                    HorizontalAlignment = CardHorizontalAlignment.Center,
                     ValueType = SubValue.ValueType,
                     DimensionIndex = SubValue.DimensionIndex,
                     FontSize = 11,
@@ -155,7 +155,7 @@ namespace DevExpress.DashboardCommon {
             };
             if (BottomValue1.Visible) {
                 bottomRow1.Elements.Add(new CardRowDataElement() {
-                    HorizontalAlignment = DevExpress.DashboardCommon.CardHorizontalAlignment.Right,
+                    HorizontalAlignment = CardHorizontalAlignment.Right,
                     ValueType = BottomValue1.ValueType,
                     DimensionIndex = BottomValue1.DimensionIndex,
                     FontSize = 11,
@@ -169,7 +169,7 @@ namespace DevExpress.DashboardCommon {
             // and 11 for the other rows.
             if (BottomValue2.Visible) {
                 bottomRow2.Elements.Add(new CardRowDataElement() {
-                    HorizontalAlignment = DevExpress.DashboardCommon.CardHorizontalAlignment.Right,
+                    HorizontalAlignment = CardHorizontalAlignment.Right,
                     ValueType = BottomValue2.ValueType,
                     DimensionIndex = BottomValue2.DimensionIndex,
                     FontSize = 20,
