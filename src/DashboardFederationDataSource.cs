@@ -335,7 +335,7 @@ namespace DevExpress.DashboardCommon {
         }
 
         IDataFlowStorage IDashboardDataSourceInternal.GetStoragePreview(string dataMember, CreateFileStorageContext context) {
-            throw new System.NotSupportedException();
+            throw new NotSupportedException();
         }
         bool IDashboardDataSourceInternal.IsSqlServerMode(string queryName) {
             return false;
@@ -533,9 +533,7 @@ namespace DevExpress.DashboardCommon {
             if(!includeData)
                 return TypedColumn.NewArray(column.Type, column.Name, new ResultColumnInfo { Type = column.Type });
             var colCreator = ActivatorEx.New<IStorageColumnCreator>(typeof(StorageColumnCreator<>), column.Type);
-            var typedColumn = colCreator.CreateColumn(column, column.Name, rowCount);
-
-            return typedColumn;
+            return colCreator.CreateColumn(column, column.Name, rowCount);
         }
     }
 }

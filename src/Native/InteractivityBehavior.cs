@@ -152,8 +152,7 @@ namespace DevExpress.DashboardCommon.Native {
 			return masterFilterValues ?? ItemState.MasterFilterValues;
 		}
 		public List<AxisPointTuple> GetCurrentMasterFilterTuples() {
-			var args = GetCurrentMasterFilterValues();
-			return Helper.ConvertToTuples(args, ItemState.DrillDownValues, InteractivityClient.MultiDimensionalData, interactivityDimensions.Select(d => d.UniqueId).ToArray()).ToList();
+			return Helper.ConvertToTuples(GetCurrentMasterFilterValues(), ItemState.DrillDownValues, InteractivityClient.MultiDimensionalData, interactivityDimensions.Select(d => d.UniqueId).ToArray()).ToList();
 		}
 		public void Assign(InteractivityBehavior interactivityBehavior) {
 			itemState.Assign(interactivityBehavior.itemState);
